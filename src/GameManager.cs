@@ -1,0 +1,122 @@
+/// <summary>
+/// Spawns one enemy at a time, counts kills, and pauses time on a win or after the player dies.
+/// </summary>
+public class GameManager : UnityEngine.MonoBehaviour 
+{
+    private int enemyCounter;
+    public UnityEngine.GameObject enemyPrefab;
+    public UnityEngine.GameObject enemyCreateParticles;
+    public UnityEngine.GameObject player;
+    private UnityEngine.Vector3 playerTransform;
+    private bool hasWon;
+    private bool playerDied;
+    private UnityEngine.Quaternion enemyRotation;
+    private int enemiesKilled;
+
+    void Start () 
+    {
+        enemyCounter = 0;
+        enemiesKilled = 0;
+        hasWon = false;
+        playerDied = false;
+        playerTransform = player.transform.position;
+        enemyRotation = player.transform.rotation;
+    }
+
+    void Update() 
+    {
+        // enemyCounter is raised before the spawn delay, so only one spawn coroutine starts per
+        // empty wave.
+        if (enemyCounter == 0 && !hasWon) 
+        {
+            StartCoroutine(InstantiateEnemy(5));
+        }
+        // Five kills win the round; setting timeScale to 0 freezes both scaled-time waits and
+        // movement.
+        if (enemiesKilled > 4) 
+        {
+            hasWon = true;
+            UnityEngine.Time.timeScale = 0;
+            WonGame();
+        }
+        else if (playerDied) 
+        {
+            // Runs every frame while playerDied is true, starting a new coroutine each frame until
+            // time stops.
+            StartCoroutine(GameOver(2));
+        }
+    }
+
+    private System.Collections.IEnumerator InstantiateEnemy (int time) 
+    {
+        enemyCounter++;
+        yield return new UnityEngine.WaitForSeconds(time);
+
+        UnityEngine.Vector3 enemyTransform;
+        // Spawns 35 units in front of the player's current facing, using the player's rotation
+        // from Start.
+        enemyTransform=player.transform.position + player.transform.forward* 35;
+        UnityEngine.Object enemy = UnityEngine.GameObject.Instantiate(enemyPrefab, enemyTransform, enemyRotation);
+        UnityEngine.Object particle = UnityEngine.GameObject.Instantiate(enemyCreateParticles, enemyTransform, enemyRotation);
+
+        //remove the particle effect after 2 seconds
+        StartCoroutine(DestroyParticle(particle));
+    }
+
+    private System.Collections.IEnumerator DestroyParticle (UnityEngine.Object obj)
+    {
+        yield return new UnityEngine.WaitForSeconds(2);
+        UnityEngine.Object.Destroy(obj);
+    }
+
+    public void EnemyDestroyed() 
+    {
+        enemyCounter--;
+        enemiesKilled++;
+    }
+
+    private System.Collections.IEnumerator GameOver (int time) 
+    {
+        yield return new UnityEngine.WaitForSeconds(2);
+        // The time parameter is not used; the delay is always 2 seconds.
+        UnityEngine.Time.timeScale = 0;
+    }
+
+    public void ResetGame() 
+    {
+        enemyCounter = 0;
+        hasWon = false;
+        playerDied = false;
+        enemiesKilled = 0;
+        // timeScale is global and survives level loads, so it must be reset here before replaying.
+        UnityEngine.Time.timeScale = 1;
+    }
+
+    public int EnemiesKilled() 
+    {
+        return enemiesKilled;
+    }
+
+    public bool WonGame() 
+    {
+        return hasWon;
+    }
+
+    public void PlayerDied() 
+    {
+        playerDied = true;
+    }
+
+    /// <summary>
+    /// Returns enemies spawned or pending, not the number still needed to win.
+    /// </summary>
+    public int EnemiesLeft() 
+    {
+        return enemyCounter;
+    }
+
+    public bool PlayerDead() 
+    {
+        return playerDied;
+    }
+}
