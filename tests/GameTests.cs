@@ -1,0 +1,99 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Plays the levels that the example program builds, through its typed commands.</summary>
+public class GameTests
+{
+    public GameTests()
+    {
+        Program.RegisterLevels();
+        Time.timeScale = 1;
+        Engine.Load("FirstLevel");
+    }
+
+    static GameObject Player => GameObject.FindWithTag("Player");
+
+    static void Do(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            Program.Command(line);
+        }
+    }
+
+    static void Until(System.Func<bool> done)
+    {
+        for (int i = 0; i < 600 && !done(); i++)
+        {
+            Engine.Frame(1f / 30);
+        }
+    }
+
+    static GameObject[] Enemies() => Engine.scene.Where(o => o.GetComponent<EnemyInfo>() != null).ToArray();
+
+    [Fact]
+    public void PlayGameLoadsFirstLevel()
+    {
+        Engine.Load("TitleScreen");
+        Do("click Play");
+        Assert.Null(GameObject.Find("GameManager"));
+        Do("click Play Game");
+        Assert.NotNull(GameObject.Find("GameManager"));
+    }
+
+    [Fact]
+    public void OneEnemyAppearsInFrontOfThePlayerFiveSecondsIn()
+    {
+        Do("move 3 0", "wait 4.8");
+        Assert.Empty(Enemies());
+        Do("wait 0.2");
+        Assert.Equal(new Vector3(3, 0, 35), Assert.Single(Enemies()).transform.position);
+        Assert.NotNull(GameObject.Find("Particles(Clone)"));
+        Do("wait 2.1");
+        Assert.Null(GameObject.Find("Particles(Clone)"));
+        Do("wait 10");
+        Assert.Single(Enemies());
+    }
+
+    [Fact]
+    public void AnEnemyInVisionRangeWalksToThePlayerAndStopsInAttackRange()
+    {
+        Do("wait 5.1", "wait 1");
+        GameObject enemy = Assert.Single(Enemies());
+        EnemyInfo info = enemy.GetComponent<EnemyInfo>();
+        Assert.Equal(35, enemy.transform.position.z);
+        Do("move 0 26", "wait 1");
+        Assert.Equal(2.2f, info.MoveSpeed());
+        Do("wait 5");
+        Assert.InRange(Vector3.Distance(enemy.transform.position, Player.transform.position), 1.2f, 1.4f);
+        Assert.True(enemy.transform.forward.z < -0.9f);
+        Assert.Equal(0, info.MoveSpeed());
+    }
+
+    [Fact]
+    public void TheEnemyWalksIdlesAndPunchesWithACooldown()
+    {
+        Do("wait 5.1", "move 0 26", "wait 1");
+        GameObject enemy = Assert.Single(Enemies());
+        Animation animation = enemy.GetComponent<Animation>();
+        Assert.True(animation.IsPlaying("walk"));
+        Until(() => animation.IsPlaying("attack"));
+        Do("wait 0.3");
+        Assert.False(animation.IsPlaying("walk"));
+        Assert.True(animation.IsPlaying("idle"));
+        Do("wait 0.9");
+        Assert.False(animation.IsPlaying("attack"));
+        Do("wait 0.4");
+        Assert.True(animation.IsPlaying("attack"));
+        enemy.SendMessage("DidLand");
+        Assert.True(animation.IsPlaying("land"));
+    }
+
+    [Fact]
+    public void TheHudShowsHealthAndEnemiesRemaining()
+    {
+        Do("wait 0.1");
+        Assert.Equal(new[] { "200", "Enemies remaining: 5" }, Engine.drawn);
+    }
+}
