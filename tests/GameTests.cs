@@ -30,6 +30,20 @@ public class GameTests
         }
     }
 
+    static GameObject Enemy => GameObject.Find("EnemyRenamed");
+
+    static void WinRound()
+    {
+        for (int kills = 0; kills < 5; kills++)
+        {
+            Do("wait 5.1");
+            Assert.Contains("Enemies remaining: " + (5 - kills), Engine.drawn);
+            Assert.DoesNotContain("GAME OVER", Engine.drawn);
+            Enemy.SendMessage("ApplyDamage", 50);
+            Do("wait 2.1");
+        }
+    }
+
     static GameObject[] Enemies() => Engine.scene.Where(o => o.GetComponent<EnemyInfo>() != null).ToArray();
 
     [Fact]
@@ -95,5 +109,54 @@ public class GameTests
     {
         Do("wait 0.1");
         Assert.Equal(new[] { "200", "Enemies remaining: 5" }, Engine.drawn);
+    }
+
+    [Fact]
+    public void AHitEnemyDiesAtZeroAndIsRemovedAndCountedBeforeTheNextComes()
+    {
+        Do("wait 5.1");
+        GameObject enemy = Enemy;
+        Animation animation = enemy.GetComponent<Animation>();
+        enemy.SendMessage("ApplyDamage", 10);
+        Assert.Equal(40, enemy.GetComponent<EnemyInfo>().Health());
+        Assert.True(animation.IsPlaying("hit"));
+        enemy.SendMessage("ApplyDamage", 45);
+        Assert.Equal(0, enemy.GetComponent<EnemyInfo>().Health());
+        Assert.True(animation.IsPlaying("death"));
+        Do("wait 1.9");
+        Assert.NotNull(Enemy);
+        Do("wait 0.2");
+        Assert.Null(Enemy);
+        Assert.Equal(1, GameObject.Find("GameManager").GetComponent<GameManager>().EnemiesKilled());
+        Do("wait 4.8");
+        Assert.Null(Enemy);
+        Do("wait 0.3");
+        Assert.NotNull(Enemy);
+    }
+
+    [Fact]
+    public void TheFifthKillStopsTimeAndShowsGameOver()
+    {
+        WinRound();
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(new[] { "200", "Enemies remaining: 0", "GAME OVER", "PlayAgain", "Title Screen" }, Engine.drawn);
+    }
+
+    [Fact]
+    public void TheGameOverMenuReplaysOrGoesBackToTheTitle()
+    {
+        WinRound();
+        Do("click Title Screen", "wait 0.1");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(new[] { "Play Game" }, Engine.drawn);
+        Do("click Play Game");
+        WinRound();
+        GameObject manager = GameObject.Find("GameManager");
+        Do("click PlayAgain", "wait 0.1");
+        Assert.Equal(1, Time.timeScale);
+        Assert.NotSame(manager, GameObject.Find("GameManager"));
+        Assert.Contains("Enemies remaining: 5", Engine.drawn);
+        Do("wait 5.1");
+        Assert.NotNull(Enemy);
     }
 }
