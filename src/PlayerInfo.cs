@@ -76,4 +76,15 @@ public class PlayerInfo : UnityEngine.MonoBehaviour
         get { return targetSpeed;}
         set { targetSpeed = value;}
     }
+
+    //Called by EnemyWeapon when the enemy's fist hits the player
+    public void ApplyDamage(int amount)
+    {
+        health -= amount;
+        if (health <= 0)
+        {
+            health = 0;
+            UnityEngine.GameObject.Find("GameManager").GetComponent<GameManager>().PlayerDied();
+        }
+    }
 }

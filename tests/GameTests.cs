@@ -159,4 +159,27 @@ public class GameTests
         Do("wait 5.1");
         Assert.NotNull(Enemy);
     }
+
+    [Fact]
+    public void TheEnemysFistHurtsThePlayerOnlyDuringItsAttack()
+    {
+        Do("wait 5.1", "move 0 36");
+        Assert.Equal(200, Player.GetComponent<PlayerInfo>().Health());
+        Do("move 0 -10", "wait 6", "move 0 0.3");
+        Assert.Equal(195, Player.GetComponent<PlayerInfo>().Health());
+        Assert.Equal("195", Engine.drawn[0]);
+    }
+
+    [Fact]
+    public void ThePlayerDyingShowsGameOverAndStopsTimeTwoSecondsLater()
+    {
+        Do("wait 0.1");
+        Player.BroadcastMessage("ApplyDamage", 200);
+        Do("wait 0.1");
+        Assert.Equal(new[] { "0", "Enemies remaining: 5", "GAME OVER", "PlayAgain", "Title Screen" }, Engine.drawn);
+        Do("wait 1.8");
+        Assert.Equal(1, Time.timeScale);
+        Do("wait 0.3");
+        Assert.Equal(0, Time.timeScale);
+    }
 }
