@@ -38,8 +38,9 @@ public static class Program
         player.AddComponent<PlayerInfo>();
         player.AddComponent<ThirdPersonCharacterAttack>();
         player.AddComponent<CharacterController>();
+        Fist(player).AddComponent<PlayerWeapon>();
 
-        GameObject enemy = new GameObject("Enemy", null, true);
+        GameObject enemy = new GameObject("Enemy", null, true) { tag = "Enemy" };
         enemy.AddComponent<EnemyInfo>();
         enemy.AddComponent<EnemyStimulus>();
         enemy.AddComponent<EnemyAttack>();

@@ -182,4 +182,16 @@ public class GameTests
         Do("wait 0.3");
         Assert.Equal(0, Time.timeScale);
     }
+
+    [Fact]
+    public void ThePlayersPunchHurtsTheEnemyOnContactAndWaitsOneSecond()
+    {
+        Do("wait 5.1", "move 0 26", "wait 6", "press Fire1", "wait 0.5", "press Fire1", "wait 0.6");
+        Assert.False(Player.GetComponent<ThirdPersonCharacterAttack>().isAttacking());
+        Do("move 0 0.3");
+        Assert.Equal(50, Enemy.GetComponent<EnemyInfo>().Health());
+        Do("move 0 -0.3", "press Fire1", "move 0 0.3");
+        Assert.Equal(40, Enemy.GetComponent<EnemyInfo>().Health());
+        Assert.True(Enemy.GetComponent<Animation>().IsPlaying("hit"));
+    }
 }
