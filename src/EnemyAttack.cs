@@ -17,7 +17,8 @@ public class EnemyAttack : UnityEngine.MonoBehaviour
 
     void Update() 
     {
-        if(!busy && CanAttackTarget())
+        //A dead enemy launches no more attacks
+        if(!busy && enemyInfo.Health() > 0 && CanAttackTarget())
         {
             SendMessage("EVENTEnemyPunch");
             // Set after SendMessage so this component's own EVENTEnemyPunch starts the cooldown

@@ -168,6 +168,9 @@ public class GameTests
         Do("move 0 -10", "wait 6", "move 0 0.3");
         Assert.Equal(195, Player.GetComponent<PlayerInfo>().Health());
         Assert.Equal("195", Engine.drawn[0]);
+        Enemy.SendMessage("ApplyDamage", 50);
+        Do("wait 1.6", "move 0 -0.3", "move 0 0.3");
+        Assert.Equal(195, Player.GetComponent<PlayerInfo>().Health());
     }
 
     [Fact]
