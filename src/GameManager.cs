@@ -10,6 +10,7 @@ public class GameManager : UnityEngine.MonoBehaviour
     private UnityEngine.Vector3 playerTransform;
     private bool hasWon;
     private bool playerDied;
+    private bool gameOverStarted;
     private UnityEngine.Quaternion enemyRotation;
     private int enemiesKilled;
 
@@ -39,10 +40,10 @@ public class GameManager : UnityEngine.MonoBehaviour
             UnityEngine.Time.timeScale = 0;
             WonGame();
         }
-        else if (playerDied) 
+        else if (playerDied && !gameOverStarted) 
         {
-            // Runs every frame while playerDied is true, starting a new coroutine each frame until
-            // time stops.
+            // Started once, so time stops 2 seconds after the death.
+            gameOverStarted = true;
             StartCoroutine(GameOver(2));
         }
     }
@@ -89,6 +90,7 @@ public class GameManager : UnityEngine.MonoBehaviour
         enemyCounter = 0;
         hasWon = false;
         playerDied = false;
+        gameOverStarted = false;
         enemiesKilled = 0;
         // timeScale is global and survives level loads, so it must be reset here before replaying.
         UnityEngine.Time.timeScale = 1;
