@@ -140,6 +140,9 @@ public class EnemyStimulus : UnityEngine.MonoBehaviour
 
     public void ApplyDamage(int amount) 
     {
+        //A dead enemy takes no more hits, so it dies and is removed once
+        if (enemyInfo.Health() <= 0)
+            return;
         //Create placeholder to check if object death is needed and health total
         int fusoko = enemyInfo.Health() - amount;
         enemyInfo.Health(fusoko);
@@ -163,8 +166,7 @@ public class EnemyStimulus : UnityEngine.MonoBehaviour
     private System.Collections.IEnumerator RemoveEnemy () 
     {
         yield return new UnityEngine.WaitForSeconds(2.0f);
-        // Destroys the first object found by name, which is not always this enemy.
-        UnityEngine.Object.Destroy (UnityEngine.GameObject.Find("EnemyRenamed"));
+        UnityEngine.Object.Destroy (gameObject);
 
         // Decrements the live count so GameManager spawns the next enemy.
         UnityEngine.GameObject.Find("GameManager").GetComponent<GameManager>().EnemyDestroyed();
