@@ -7,7 +7,7 @@ public class EnemyWeapon : UnityEngine.MonoBehaviour
 
     void OnTriggerEnter(UnityEngine.Collider other) 
     {
-        isAttacking = UnityEngine.GameObject.Find("EnemyRenamed").GetComponent<EnemyAttack>().IsAttacking();
+        isAttacking = transform.root.GetComponent<EnemyAttack>().IsAttacking();
         if (other.gameObject.tag == "Player" && isAttacking) 
         {
             // BroadcastMessage reaches ApplyDamage on the player's children as well.

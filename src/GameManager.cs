@@ -58,7 +58,6 @@ public class GameManager : UnityEngine.MonoBehaviour
         // from Start.
         enemyTransform=player.transform.position + player.transform.forward* 35;
         UnityEngine.Object enemy = UnityEngine.GameObject.Instantiate(enemyPrefab, enemyTransform, enemyRotation);
-        // EnemyWeapon and EnemyStimulus look the enemy up by this name.
         enemy.name = "EnemyRenamed";
         UnityEngine.Object particle = UnityEngine.GameObject.Instantiate(enemyCreateParticles, enemyTransform, enemyRotation);
 

@@ -178,6 +178,8 @@ namespace UnityEngine
 
         public Transform parent { get; internal set; }
 
+        public Transform root => parent == null ? this : parent.root;
+
         /// <summary>Set on a root; a child keeps its place beside its parent.</summary>
         public Vector3 position
         {
