@@ -49,9 +49,9 @@ public class EnemyAttack : UnityEngine.MonoBehaviour
         return false;
     }
 
-    //Indicates whether attacking or not when hit by player
+    //Indicates whether attacking or not when hit by player; a dead enemy's punch hurts no more
     public bool IsAttacking() 
     {
-        return busy;
+        return busy && enemyInfo.Health() > 0;
     }
 }

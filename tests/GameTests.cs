@@ -169,8 +169,9 @@ public class GameTests
         Assert.Equal(195, Player.GetComponent<PlayerInfo>().Health());
         Assert.Equal("195", Engine.drawn[0]);
         Enemy.SendMessage("ApplyDamage", 50);
-        Do("wait 1.6", "move 0 -0.3", "move 0 0.3");
+        Do("move 0 -0.3", "move 0 0.3", "wait 1.6");
         Assert.Equal(195, Player.GetComponent<PlayerInfo>().Health());
+        Assert.False(Enemy.GetComponent<Animation>().IsPlaying("attack"));
     }
 
     [Fact]
