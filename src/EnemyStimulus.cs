@@ -144,9 +144,9 @@ public class EnemyStimulus : UnityEngine.MonoBehaviour
         if (enemyInfo.Health() <= 0)
             return;
         //Create placeholder to check if object death is needed and health total
-        int fusoko = enemyInfo.Health() - amount;
-        enemyInfo.Health(fusoko);
-        if (fusoko>0) 
+        int remainingHealth = enemyInfo.Health() - amount;
+        enemyInfo.Health(remainingHealth);
+        if (remainingHealth>0) 
         {
             SendMessage("EVENTEnemyHit");
             // Returns early, so the debug log only runs when the enemy dies.
