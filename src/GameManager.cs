@@ -79,8 +79,7 @@ public class GameManager : UnityEngine.MonoBehaviour
 
     private System.Collections.IEnumerator GameOver (int time) 
     {
-        yield return new UnityEngine.WaitForSeconds(2);
-        // The time parameter is not used; the delay is always 2 seconds.
+        yield return new UnityEngine.WaitForSeconds(time);
         UnityEngine.Time.timeScale = 0;
     }
 
