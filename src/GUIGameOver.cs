@@ -26,7 +26,7 @@ public class GUIGameOver : UnityEngine.MonoBehaviour
         // hasWon is copied from GameManager in Update, so OnGUI lags it by at most a frame.
         if (hasWon || gameManager.PlayerDead())
         {
-            UnityEngine.Rect buttonRect = new UnityEngine.Rect (buttoncenterX, 40, 400, UnityEngine.Screen.height - 10);
+            UnityEngine.Rect buttonRect = new UnityEngine.Rect (buttoncenterX, 40, menuWidth, UnityEngine.Screen.height - 10);
 
             UnityEngine.GUILayout.BeginArea(buttonRect);
 
