@@ -126,8 +126,7 @@ public class EnemyStimulus : UnityEngine.MonoBehaviour
     /// </summary>
     public float FindDistanceAway()
     {
-        float distanceAway = UnityEngine.Vector3.Distance (transform.position, playerTransform.position);
-        return distanceAway;
+        return UnityEngine.Vector3.Distance (transform.position, playerTransform.position);
     }
 
     void ApplyGravity() 
