@@ -7,7 +7,7 @@ public class GameManager : UnityEngine.MonoBehaviour
     public UnityEngine.GameObject enemyPrefab;
     public UnityEngine.GameObject enemyCreateParticles;
     public UnityEngine.GameObject player;
-    private UnityEngine.Vector3 playerTransform;
+    private UnityEngine.Vector3 playerPosition;
     private bool hasWon;
     private bool playerDied;
     private bool gameOverStarted;
@@ -20,7 +20,7 @@ public class GameManager : UnityEngine.MonoBehaviour
         enemiesKilled = 0;
         hasWon = false;
         playerDied = false;
-        playerTransform = player.transform.position;
+        playerPosition = player.transform.position;
         enemyRotation = player.transform.rotation;
     }
 
@@ -53,13 +53,13 @@ public class GameManager : UnityEngine.MonoBehaviour
         enemyCounter++;
         yield return new UnityEngine.WaitForSeconds(time);
 
-        UnityEngine.Vector3 enemyTransform;
+        UnityEngine.Vector3 enemyPosition;
         // Spawns 35 units in front of the player's current facing, using the player's rotation
         // from Start.
-        enemyTransform=player.transform.position + player.transform.forward* 35;
-        UnityEngine.Object enemy = UnityEngine.GameObject.Instantiate(enemyPrefab, enemyTransform, enemyRotation);
+        enemyPosition=player.transform.position + player.transform.forward* 35;
+        UnityEngine.Object enemy = UnityEngine.GameObject.Instantiate(enemyPrefab, enemyPosition, enemyRotation);
         enemy.name = "EnemyRenamed";
-        UnityEngine.Object particle = UnityEngine.GameObject.Instantiate(enemyCreateParticles, enemyTransform, enemyRotation);
+        UnityEngine.Object particle = UnityEngine.GameObject.Instantiate(enemyCreateParticles, enemyPosition, enemyRotation);
 
         //remove the particle effect after 2 seconds
         StartCoroutine(DestroyParticle(particle));
